@@ -32,6 +32,7 @@ public static class Shell
 		if (words.Length == 0) return;
 		string arg = words.Length > 1 ? words[1].Trim() : "";
 		float number;
+		int loads = Host.loads;
 		bool isNumber = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 		switch (words[0])
 		{
@@ -56,11 +57,13 @@ public static class Shell
 				foreach (var p in PlayerPrefs.values) Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
 				break;
 			case "load":
-				if (Host.scenes.ContainsKey(arg)) { Application.LoadLevel(arg); Host.Frame(); }
+				if (Host.scenes.ContainsKey(arg)) Host.Load(arg);
 				else Console.WriteLine("error: no scene " + arg);
 				break;
 			default: Console.WriteLine("error: unknown command " + words[0]); break;
 		}
+		// A new scene, or what a click turned on, runs its first frame before the screen is read.
+		if (Host.loads != loads || words[0] == "click") Host.Frame();
 	}
 
 	static void Input(Action queue)
@@ -78,16 +81,18 @@ public static class Shell
 
 	static void Click(string name)
 	{
-		Button button = Host.All<Button>().FirstOrDefault(b => b.name == name && Clickable(b));
-		Toggle toggle = Host.All<Toggle>().FirstOrDefault(t => t.name == name && Clickable(t));
-		if (button == null && toggle == null) { Console.WriteLine("error: no active, enabled button " + name); return; }
-		try
+		Host.Frame(() =>
 		{
-			if (button != null) button.onClick.Invoke();
-			else toggle.isOn = !toggle.isOn;
-		}
-		catch (Exception e) { Console.WriteLine("Exception in " + name + ": " + e); }
-		Host.Frame();
+			Button button = Host.All<Button>().FirstOrDefault(b => b.name == name && Clickable(b));
+			Toggle toggle = Host.All<Toggle>().FirstOrDefault(t => t.name == name && Clickable(t));
+			if (button == null && toggle == null) { Console.WriteLine("error: no active, enabled button " + name); return; }
+			try
+			{
+				if (button != null) button.onClick.Invoke();
+				else toggle.isOn = !toggle.isOn;
+			}
+			catch (Exception e) { Console.WriteLine("Exception in " + name + ": " + e); }
+		});
 	}
 
 	/// <summary>Prints what the screen shows.</summary>

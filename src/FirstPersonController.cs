@@ -19,7 +19,7 @@ public class FirstPersonController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		m_Speed = Mathf.Min (m_Speed + m_Acceleration * Time.deltaTime, m_TopSpeed);
+		m_Speed = Mathf.Min (m_Speed + m_Acceleration, m_TopSpeed);
 		transform.Translate (Vector3.forward * m_Speed * Time.deltaTime);
 	}
 

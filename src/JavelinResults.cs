@@ -101,13 +101,11 @@ public class JavelinResults : MonoBehaviour {
 				if (!pause) {
 					// Redraws all three rivals until no two names match. Names saved by a
 					// championship that already differ are kept as they are. The empty defaults
-					// from Start always match each other, so they always force a draw. The loop
-					// only ends if the reachable range of names holds at least three distinct
-					// entries.
+					// from Start always match each other, so they always force a draw.
 					while (enName1.Equals (enName2) || enName1.Equals (enName3) || enName2.Equals (enName3)) {
-						enName1 = names [Random.Range (0, names.Length - 1)];
-						enName2 = names [Random.Range (0, names.Length - 1)];
-						enName3 = names [Random.Range (0, names.Length - 1)];
+						enName1 = names [Random.Range (0, names.Length)];
+						enName2 = names [Random.Range (0, names.Length)];
+						enName3 = names [Random.Range (0, names.Length)];
 					}
 
 					PlayerPrefs.SetString ("LanzJabEn1", enName1);
@@ -259,9 +257,9 @@ public class JavelinResults : MonoBehaviour {
 			default:
 				if (!pause) {
 					while (enName1.Equals (enName2) || enName1.Equals (enName3) || enName2.Equals (enName3)) {
-						enName1 = names [Random.Range (0, names.Length - 1)];
-						enName2 = names [Random.Range (0, names.Length - 1)];
-						enName3 = names [Random.Range (0, names.Length - 1)];
+						enName1 = names [Random.Range (0, names.Length)];
+						enName2 = names [Random.Range (0, names.Length)];
+						enName3 = names [Random.Range (0, names.Length)];
 					}
 
 					PlayerPrefs.SetString ("LanzJabEn1", enName1);
@@ -325,9 +323,7 @@ public class JavelinResults : MonoBehaviour {
 				text.GetComponentInChildren<Text> ().text =
 					"You\n" +
 					yourMark + " " + yourMark2 + " --.--\n";
-				// Practice mode compares only the whole metres. A best of 45.20 is therefore kept
-				// when the new throw is 45.90.
-				if ((int)(float.Parse (PlayerPrefs.GetString ("BLanzJab"))) < (int)(float.Parse (PlayerPrefs.GetString ("LanzJab2")))) {
+				if (float.Parse (PlayerPrefs.GetString ("BLanzJab")) < float.Parse (PlayerPrefs.GetString ("LanzJab2"))) {
 					PlayerPrefs.SetString ("BLanzJab", PlayerPrefs.GetString ("LanzJab2"));
 				}
 				break;
@@ -353,7 +349,7 @@ public class JavelinResults : MonoBehaviour {
 				text.GetComponentInChildren<Text> ().text =
 					"You\n" +
 					yourMark + " " + yourMark2 + " " + yourMark3 + "\n";
-				if ((int)(float.Parse (PlayerPrefs.GetString ("BLanzJab"))) < (int)(float.Parse (PlayerPrefs.GetString ("LanzJab3")))) {
+				if (float.Parse (PlayerPrefs.GetString ("BLanzJab")) < float.Parse (PlayerPrefs.GetString ("LanzJab3"))) {
 					PlayerPrefs.SetString ("BLanzJab", PlayerPrefs.GetString ("LanzJab3"));
 				}
 				if (!pause) {
@@ -436,11 +432,10 @@ public class JavelinResults : MonoBehaviour {
 			// The leaderboard takes hundredths, so a best of 75.31 is reported as 7531.
 			Social.ReportScore ((long)(float.Parse(PlayerPrefs.GetString ("BLanzJab")) * 100), "LEADERBOARD_ID_PLACEHOLDER", (bool success) => {
 			});
-			// In career mode the rival level becomes the whole part of the best throw modulo 60,
-			// and it only ever rises. For example, a best of 75.30 gives 15.30, so the level is
-			// stored as 15.
-			if (PlayerPrefs.GetInt ("JavEnemyLevel") < float.Parse (PlayerPrefs.GetString ("BLanzJab")) % 60) {
-				PlayerPrefs.SetInt ("JavEnemyLevel", (int)(float.Parse (PlayerPrefs.GetString ("BLanzJab")) % 60));
+			// In career mode the rival level becomes the whole metres of the best throw, and it
+			// only ever rises. For example, a best of 75.30 is stored as 75.
+			if (PlayerPrefs.GetInt ("JavEnemyLevel") < float.Parse (PlayerPrefs.GetString ("BLanzJab"))) {
+				PlayerPrefs.SetInt ("JavEnemyLevel", (int)(float.Parse (PlayerPrefs.GetString ("BLanzJab"))));
 			}
 			if (competition) {
 				// Each rival the player matches or beats moves the player up one place, and ties

@@ -15,6 +15,8 @@ namespace UnityEngine
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<GameObject> destroyed = new List<GameObject>();
 		internal static string pendingLoad;
+		/// <summary>How many scenes have been loaded.</summary>
+		public static int loads { get; private set; }
 		static float clock;
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -76,14 +78,16 @@ namespace UnityEngine
 		{
 			Action build;
 			if (!scenes.TryGetValue(name, out build)) { Console.WriteLine("error: scene '" + name + "' couldn't be loaded"); return; }
-			scene.Clear(); routines.Clear(); touching.Clear();
+			scene.Clear(); routines.Clear(); touching.Clear(); GUILayout.labels.Clear();
 			Application.loadedLevelName = name;
+			loads++;
 			Time.timeSinceLevelLoad = 0;
 			build();
 		}
 
-		/// <summary>One frame: input, Start, FixedUpdate and physics, Update, coroutines, OnGUI, destroys and loads.</summary>
-		public static void Frame()
+		/// <summary>One frame: input, Start, the UI's events (a click), FixedUpdate and physics, Update, coroutines,
+		/// OnGUI, destroys and loads.</summary>
+		public static void Frame(Action events = null)
 		{
 			if (input.Count > 0) input.Dequeue()();
 			else if (held) Touch(TouchPhase.Stationary, false);
@@ -93,6 +97,7 @@ namespace UnityEngine
 
 			foreach (MonoBehaviour mb in Scripts())
 				if (!mb.started) { mb.started = true; Call(mb, "Start", null); }
+			if (events != null) events();
 			if (Time.timeScale > 0)
 			{
 				foreach (MonoBehaviour mb in Scripts()) if (mb.started) Call(mb, "FixedUpdate", null);
