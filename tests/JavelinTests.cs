@@ -96,12 +96,13 @@ public class JavelinTests : Play
 	}
 
 	[Fact]
-	public void ARaceTableDrawsThreeDifferentRivalsFromTheWholeList()
+	public async Task ARaceTableDrawsThreeDifferentRivalsFromTheWholeList()
 	{
 		Prefs(("IsRace", 1), ("NumLanzJab", 1));
 		Run("load Javelin2D");
 		Table().names = new[] { "Ana", "Bea", "Cris" };
-		Assert.True(Task.Run(() => Table().ShowResults(false)).Wait(5000));
+		Task draw = Task.Run(() => Table().ShowResults(false));
+		Assert.Same(draw, await Task.WhenAny(draw, Task.Delay(5000)));
 		foreach (string name in Table().names) Assert.Contains("\n" + name + "\n", Text("ResultsText"));
 	}
 

@@ -25,7 +25,9 @@ public class MenuTests : Play
 	[Fact]
 	public void PlayModesSetTheFlagsAndAnEventLoadsItsScene()
 	{
-		Run("click PracticeBut", "click HurdlesBut");
+		Run("click PracticeBut");
+		Assert.True(Shown("ElectMenu") && !Shown("MainMenu"));
+		Run("click HurdlesBut");
 		Assert.Equal("110h2D", Application.loadedLevelName);
 		Assert.Equal((0, 0, 0), (Int("IsCareer"), Int("IsRace"), Int("IsChamp")));
 		Assert.DoesNotContain("M", AdsManager.showing);
