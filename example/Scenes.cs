@@ -71,6 +71,18 @@ public static class Scenes
 		script.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(script, value);
 	}
 
+	/// <summary>The object tagged FinishCanvas with GameOverClickScript, its restart button (with a Text child) and its
+	/// menu button, wired to the 2D or the headset methods.</summary>
+	static GameOverClickScript FinishCanvas(bool is3D, string scene, string restart, string restartText)
+	{
+		GameObject end = Obj("FinishCanvas");
+		end.tag = "FinishCanvas";
+		GameOverClickScript over = end.AddComponent<GameOverClickScript>();
+		Label("Text", Btn(restart, end, () => { if (is3D) over.ClickedRestart3D(scene); else over.ClickedRestart(scene); }), restartText);
+		Btn("MenuBut", end, () => { if (is3D) over.ClickedMenu3D("Menu3D"); else over.ClickedMenu("Menu2D"); });
+		return over;
+	}
+
 	static Texture Art(string name) { return new Texture { name = name }; }
 
 	static void Menu(bool is3D)
@@ -223,19 +235,8 @@ public static class Scenes
 		show.is3D = is3D;
 		finish.AddComponent<AudioSource>();
 
-		GameObject end = Obj("FinishCanvas");
-		end.tag = "FinishCanvas";
-		GameOverClickScript over = end.AddComponent<GameOverClickScript>();
-		if (is3D)
-		{
-			Label("Text", Btn("RestartBut", end, () => over.ClickedRestart3D(scene)), "Restart");
-			Btn("MenuBut", end, () => over.ClickedMenu3D("Menu3D"));
-		}
-		else
-		{
-			Label("Text", Btn("RestartBut", end, () => over.ClickedRestart(scene)), "Restart");
-			Btn("MenuBut", end, () => over.ClickedMenu("Menu2D"));
-		}
+		GameOverClickScript over = FinishCanvas(is3D, scene, "RestartBut", "Restart");
+		GameObject end = over.gameObject;
 		Label("TimeFText", end);
 		Obj("Firework", end).AddComponent<fireworkAch>();
 		foreach (Transform child in end.transform) child.gameObject.SetActive(false);
@@ -308,21 +309,9 @@ public static class Scenes
 		mic.AddComponent<AudioSource>();
 		mic.AddComponent<MicrophoneInput>();
 
-		GameObject end = Obj("FinishCanvas");
-		end.tag = "FinishCanvas";
-		GameOverClickScript over = end.AddComponent<GameOverClickScript>();
-		if (is3D)
-		{
-			Label("Text", Btn("NextBut", end, () => over.ClickedRestart3D(scene)), "Next Throw");
-			Btn("NewSeriesBut", end, () => over.ClickedRestartJav3D(scene));
-			Btn("MenuBut", end, () => over.ClickedMenu3D("Menu3D"));
-		}
-		else
-		{
-			Label("Text", Btn("NextBut", end, () => over.ClickedRestart(scene)), "Next Throw");
-			Btn("NewSeriesBut", end, () => over.ClickedRestartJav(scene));
-			Btn("MenuBut", end, () => over.ClickedMenu("Menu2D"));
-		}
+		GameOverClickScript over = FinishCanvas(is3D, scene, "NextBut", "Next Throw");
+		GameObject end = over.gameObject;
+		Btn("NewSeriesBut", end, () => { if (is3D) over.ClickedRestartJav3D(scene); else over.ClickedRestartJav(scene); });
 		Label("PosText", end);
 		foreach (Transform child in end.transform) child.gameObject.SetActive(false);
 
