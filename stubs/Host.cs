@@ -196,12 +196,12 @@ namespace UnityEngine
 				rb.position = rb.position + rb.velocity * step;
 			}
 			List<Collider> colliders = All<Collider>().FindAll(c => c.enabled);
+			List<GameObject> bodies = colliders.ConvertAll(Body);
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					GameObject ba = Body(a), bb = Body(b);
-					if ((ba == null && bb == null) || ba == bb) continue;
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j]) continue;
 					if (!Overlap(a, b)) { touching.Remove((a, b)); continue; }
 					if (!touching.Add((a, b))) continue;
 					if (a.isTrigger || b.isTrigger) { Send(a.gameObject, "OnTriggerEnter", b); Send(b.gameObject, "OnTriggerEnter", a); }
