@@ -25,6 +25,7 @@ public class CardboardManager : MonoBehaviour
 	internal void Raise(string kind)
 	{
 		CardboardAction action = kind == "down" ? OnMagnetDown : kind == "up" ? OnMagnetUp : OnMagnetClicked;
-		if (action != null) action(this, new CardboardEvent());
+		try { if (action != null) action(this, new CardboardEvent()); }
+		catch (System.Exception e) { System.Console.WriteLine("Exception in magnet " + kind + " handler: " + e); }
 	}
 }
