@@ -36,6 +36,7 @@ public class StartThrow : MonoBehaviour {
 		if (nulo) {
 			nulo = false;
 		}
+		StartThrow3D.nulo = false;
 		if (PlayerPrefs.GetInt("IsCareer") == 1) {
 			Debug.Log("iAthlete");
 			// Integer division: Power 0 to 19 gives 1 and 20 to 39 gives 2, so Power 45 gives

@@ -33,10 +33,11 @@ public class StartThrow3D : MonoBehaviour {
 		((MonoBehaviour)gameObject.GetComponent("FirstPersonControllerJavelin")).enabled=false;
 		m_AudioSource = GetComponent<AudioSource>();
 		m_AudioSource.clip = startPistol;
-		// nulo is static; clearing it lets this run foul again.
+		// nulo is static in both versions; clearing both starts this run with no foul in either.
 		if (nulo) {
 			nulo = false;
 		}
+		StartThrow.nulo = false;
 		if (PlayerPrefs.GetInt("IsCareer") == 1) {
 			Debug.Log("iAthlete");
 			// Integer division: Power 45 gives m_Power 3.

@@ -70,6 +70,18 @@ public class JavelinTests : Play
 	}
 
 	[Fact]
+	public void AFoulInOneVersionLeavesTheThrowsOfTheOtherVersionAlone()
+	{
+		Run("load Javelin2D", "tap", "wait 6", "load Javelin3D");
+		Run(Throw3D);
+		Assert.Equal("You\nXX.XX " + Str("LanzJab2") + " --.--\n", Text("ResultsText"));
+		Run("click MenuBut", "load Javelin3D", "trigger", "wait 6", "load Javelin2D");
+		Run(Throw2D);
+		Assert.Equal("You\nXX.XX " + Str("LanzJab2") + " --.--\n", Text("ResultsText"));
+		Assert.True(Shown("NextBut"));
+	}
+
+	[Fact]
 	public void AThrowThatLandsBehindTheThrowLineIsNegative()
 	{
 		Run("load Javelin2D");
