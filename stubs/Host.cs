@@ -137,7 +137,7 @@ namespace UnityEngine
 		static IEnumerable<MonoBehaviour> Scripts()
 		{
 			foreach (MonoBehaviour mb in All<MonoBehaviour>())
-				if (mb.enabled && mb.gameObject.activeInHierarchy && scene.Contains(mb.gameObject)) yield return mb;
+				if (mb.enabled && mb.gameObject.activeInHierarchy) yield return mb;
 		}
 
 		/// <summary>Calls the named method, public or private, declared on the script's class or a base class.
