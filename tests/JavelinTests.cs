@@ -99,6 +99,8 @@ public class JavelinTests : Play
 		Marks("45.20", "45.90", "45.50");
 		Assert.Equal("45.90", Str("BLanzJab"));
 		Assert.Equal("You\n45.20 45.90 45.50\n", Text("ResultsText"));
+		Marks("45.20", "44.00", "45.90");
+		Assert.Equal("45.90", Str("BLanzJab"));
 
 		Prefs(("IsRace", 1));
 		Run("load Javelin2D");
