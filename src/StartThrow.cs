@@ -16,7 +16,7 @@ public class StartThrow : MonoBehaviour {
 	private AudioSource m_AudioSource;
 	public GameObject javelin;
 	public GameObject anglePanel;
-	private int param1, param2;
+	private int holdGrade, releaseGrade;
 	/// <summary>
 	/// Static, so one foul flag is shared by every instance. Start clears it so a new run can foul
 	/// again.
@@ -75,14 +75,14 @@ public class StartThrow : MonoBehaviour {
 			break;
 		}
 		if (state == 1 || state == 2 || state == 3) {
-			int nnn = Input.touchCount;
+			int touchCount = Input.touchCount;
 			// While a finger is down in state 2 or 3, the angle indicator turns 25.7186 degrees
 			// per second, so hold time sets the angle.
-			if (nnn > 0) {
+			if (touchCount > 0) {
 				//Comprobar la velocidad constante
 				if(state != 1)
 					GameObject.Find("AngleRect").transform.Rotate(Vector3.back*25.7186f*Time.deltaTime);
-				for (int i = 0; i < nnn; i++) {
+				for (int i = 0; i < touchCount; i++) {
 					Touch t = Input.GetTouch (i);
 					switch(t.phase) {
 					case TouchPhase.Began: //Change animation starting the throw
@@ -99,22 +99,22 @@ public class StartThrow : MonoBehaviour {
 						if(d<0.5f){
 							c = new Color(0f,1f,0f);
 							m = "Perfect";
-							param1=3;
+							holdGrade=3;
 						}
 						else if(d<5.0f){
 							c = new Color(0.2f,0.8f,0f);
 							m = "Awesome";
-							param1=2;
+							holdGrade=2;
 						}
 						else if(d<10.0f){
 							c = new Color(0.6f,0.4f,0f);
 							m = "Good";
-							param1=1;
+							holdGrade=1;
 						}
 						else{
 							c = new Color(1f,0f,0f);
 							m = "Bad";
-							param1=0;
+							holdGrade=0;
 						}
 
 						StartCoroutine(ShowHow(1.0f,c,m));
@@ -125,29 +125,29 @@ public class StartThrow : MonoBehaviour {
 						break;
 					case TouchPhase.Ended: //Start launching animation & Start microphone after shout
 						state=3;
-						// Same bands as the hold grade, measured to ThrowLine into param2.
+						// Same bands as the hold grade, measured to ThrowLine into releaseGrade.
 						float d2 = Mathf.Abs((transform.position-GameObject.Find("ThrowLine").transform.position).x);
 						Color c2;
 						string m2;
 						if(d2<0.5f){
 							c2 = new Color(0f,1f,0f);
 							m2 = "Perfect";
-							param2=3;
+							releaseGrade=3;
 						}
 						else if(d2<5f){
 							c2 = new Color(0.2f,0.8f,0f);
 							m2 = "Awesome";
-							param2=2;
+							releaseGrade=2;
 						}
 						else if(d2<10f){
 							c2 = new Color(0.6f,0.4f,0f);
 							m2 = "Good";
-							param2=1;
+							releaseGrade=1;
 						}
 						else{
 							c2 = new Color(1f,0f,0f);
 							m2 = "Bad";
-							param2=0;
+							releaseGrade=0;
 						}
 						StartCoroutine(ShowHow(1.0f,c2,m2));
 						
@@ -159,26 +159,26 @@ public class StartThrow : MonoBehaviour {
 						// once per release.
 						state=4;
 						float speed = ((FirstPersonControllerJavelin)gameObject.GetComponent("FirstPersonControllerJavelin")).m_Speed;
-						int fabs = 0;
+						int angle = 0;
 						if(GameObject.Find("AngleRect")!=null){
 							// localRotation.z is a quaternion component, not degrees. A 30 degree
 							// turn gives 100 × sin 15° ≈ 25.9, plus 4, truncated to 29. Without
-							// AngleRect, fabs stays 0, which sets forceY to 0 below.
-							fabs = (int)( -100*GameObject.Find("AngleRect").transform.localRotation.z+4);
+							// AngleRect, angle stays 0, which sets forceY to 0 below.
+							angle = (int)( -100*GameObject.Find("AngleRect").transform.localRotation.z+4);
 						}
 						// The grade sum runs from 0 to 6. Two Perfects with m_Power 2 add 12
 						// before the speed term.
-						float multFuerza = (float) (param1+param2)*m_Power;
+						float multFuerza = (float) (holdGrade+releaseGrade)*m_Power;
 						
 						forceX += multFuerza+speed/40;
 						forceY += (multFuerza+speed/40)*2/3;
 						// Above 33 degrees forceY is kept and forceX is derived from it; below 33
 						// forceX is kept. At exactly 33 the 2/3 ratio stays. For example, 60 and
 						// 40 at 45 degrees gives forceX 40.
-						if(fabs>33){
-							forceX=forceY/Mathf.Tan (Mathf.Deg2Rad*(fabs));
-						} else if(fabs<33){
-							forceY=forceX*Mathf.Tan (Mathf.Deg2Rad*(fabs));
+						if(angle>33){
+							forceX=forceY/Mathf.Tan (Mathf.Deg2Rad*(angle));
+						} else if(angle<33){
+							forceY=forceX*Mathf.Tan (Mathf.Deg2Rad*(angle));
 						}
 						StartCoroutine(StartMic(forceX,forceY));
 						break;
@@ -251,10 +251,10 @@ public class StartThrow : MonoBehaviour {
 
 		// A sum of 4 or more plays the strong animation. A sum of 6 means both grades were
 		// Perfect, and it reports the achievement.
-		if((param1+param2) >= 4) {
+		if((holdGrade+releaseGrade) >= 4) {
 			gameObject.GetComponentInChildren<Animation>().Play ("Jabalina3");
 
-			if ((param1 + param2) == 6) {
+			if ((holdGrade + releaseGrade) == 6) {
 				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_PERFECT_THROW", 100.0, (bool success) => {
 				});
 			}

@@ -15,7 +15,7 @@ public class StartThrow3D : MonoBehaviour {
 	private AudioSource m_AudioSource;
 	public GameObject javelin;
 	public GameObject anglePanel;
-	private int param1, param2;
+	private int holdGrade, releaseGrade;
 	public static bool nulo=false;
 
 	[SerializeField] private float m_Power;
@@ -224,22 +224,22 @@ public class StartThrow3D : MonoBehaviour {
 			if(d<0.5f){
 				c = new Color(0f,1f,0f);
 				m = "Perfect";
-				param1=3;
+				holdGrade=3;
 			}
 			else if(d<5.0f){
 				c = new Color(0.2f,0.8f,0f);
 				m = "Awesome";
-				param1=2;
+				holdGrade=2;
 			}
 			else if(d<10.0f){
 				c = new Color(0.6f,0.4f,0f);
 				m = "Good";
-				param1=1;
+				holdGrade=1;
 			}
 			else{
 				c = new Color(1f,0f,0f);
 				m = "Bad";
-				param1=0;
+				holdGrade=0;
 			}
 			
 			StartCoroutine(ShowHow(1.0f,c,m));
@@ -260,52 +260,52 @@ public class StartThrow3D : MonoBehaviour {
 			if(d<0.5f){
 				c = new Color(0f,1f,0f);
 				m = "Perfect";
-				param2=3;
+				releaseGrade=3;
 			}
 			else if(d<5f){
 				c = new Color(0.2f,0.8f,0f);
 				m = "Awesome";
-				param2=2;
+				releaseGrade=2;
 			}
 			else if(d<10f){
 				c = new Color(0.6f,0.4f,0f);
 				m = "Good";
-				param2=1;
+				releaseGrade=1;
 			}
 			else{
 				c = new Color(1f,0f,0f);
 				m = "Bad";
-				param2=0;
+				releaseGrade=0;
 			}
 			StartCoroutine(ShowHow(1.0f,c,m));
 			
 			((MonoBehaviour)gameObject.GetComponent("FirstPersonControllerJavelin")).enabled=false;
 			state=4;
 			float speed = ((FirstPersonControllerJavelin)gameObject.GetComponent("FirstPersonControllerJavelin")).m_Speed;
-			int fabs = 0;
+			int angle = 0;
 			if(GameObject.Find("AngleRect")!=null){
-				// Quaternion z, not degrees: 30 degrees gives about 29. Without AngleRect, fabs
+				// Quaternion z, not degrees: 30 degrees gives about 29. Without AngleRect, angle
 				// stays 0 and forceY becomes 0.
-				fabs = (int)( -100*GameObject.Find("AngleRect").transform.localRotation.z+4);
+				angle = (int)( -100*GameObject.Find("AngleRect").transform.localRotation.z+4);
 			}
-			float multFuerza = (float) (param1+param2)*m_Power;
+			float multFuerza = (float) (holdGrade+releaseGrade)*m_Power;
 			
 			forceX += multFuerza+speed/40;
 			forceY += (multFuerza+speed/40)*2/3;
 			// Over 33 keeps forceY, under 33 keeps forceX, and exactly 33 keeps the 2/3 ratio.
-			if(fabs>33){
-				forceX=forceY/Mathf.Tan (Mathf.Deg2Rad*(fabs));
-			} else if(fabs<33){
-				forceY=forceX*Mathf.Tan (Mathf.Deg2Rad*(fabs));
+			if(angle>33){
+				forceX=forceY/Mathf.Tan (Mathf.Deg2Rad*(angle));
+			} else if(angle<33){
+				forceY=forceX*Mathf.Tan (Mathf.Deg2Rad*(angle));
 			}
 			((MonoBehaviour)gameObject.GetComponentInChildren<CardboardHead>()).enabled = false;
 			// The animation is chosen here, before the shout window. A sum of 6 means two Perfects
 			// and reports the achievement.
-			if ((param1 + param2) >= 4) {
+			if ((holdGrade + releaseGrade) >= 4) {
 				gameObject.GetComponentInChildren<Animation>().Play ("Jabalina3");
 				StartCoroutine(WaitThenDoThings(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina3").length));
 				
-				if ((param1 + param2) == 6) {
+				if ((holdGrade + releaseGrade) == 6) {
 					Social.ReportProgress("YOUR_ACHIEVEMENT_ID_PERFECT_THROW", 100.0, (bool success) => {
 					});
 				}
