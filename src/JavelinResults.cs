@@ -526,7 +526,7 @@ public class JavelinResults : MonoBehaviour {
 		int expAct = PlayerPrefs.GetInt ("Experience");
 		// Experience grows by a tenth of the best mark times the placing multiplier. For example,
 		// level 1 with 40 experience, a best of 70 and a multiplier of 2 gives 40 + 14 = 54.
-		float realScoreAct = ((float)expAct + (scoreAct / 10) * mult);
+		float realScoreAct = expAct + (scoreAct / 10) * mult;
 
 		// At most one level is gained per call, and the leftover is cut to an int. Continuing the
 		// example, 54 > 50 gives level 2 with 4 experience. At level 0 the threshold is 0, so any

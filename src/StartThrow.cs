@@ -168,7 +168,7 @@ public class StartThrow : MonoBehaviour {
 						}
 						// The grade sum runs from 0 to 6. Two Perfects with m_Power 2 add 12
 						// before the speed term.
-						float multFuerza = (float) (holdGrade+releaseGrade)*m_Power;
+						float multFuerza = (holdGrade+releaseGrade)*m_Power;
 						
 						forceX += multFuerza+speed/40;
 						forceY += (multFuerza+speed/40)*2/3;

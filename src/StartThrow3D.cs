@@ -156,7 +156,7 @@ public class StartThrow3D : MonoBehaviour {
 	IEnumerator WaitThenDoThings(float time){
 		yield return new WaitForSeconds(time+3.0f);
 
-		((MonoBehaviour)gameObject.GetComponentInChildren<CardboardHead>()).enabled = true;
+		gameObject.GetComponentInChildren<CardboardHead>().enabled = true;
 	}
 	
 	void OnTriggerEnter(Collider collisions){
@@ -207,7 +207,7 @@ public class StartThrow3D : MonoBehaviour {
 	/// </summary>
 	public void CardboardDown(object sender, CardboardEvent cardboardEvent) {
 		if (state == 1) {
-			((MonoBehaviour)gameObject.GetComponentInChildren<CardboardHead>()).enabled = false;
+			gameObject.GetComponentInChildren<CardboardHead>().enabled = false;
 
 			gameObject.GetComponentInChildren<Animation>().Play ("Jabalina1");
 			StartCoroutine(WaitThenDoThings(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina1").length));
@@ -288,7 +288,7 @@ public class StartThrow3D : MonoBehaviour {
 				// stays 0 and forceY becomes 0.
 				angle = (int)( -100*GameObject.Find("AngleRect").transform.localRotation.z+4);
 			}
-			float multFuerza = (float) (holdGrade+releaseGrade)*m_Power;
+			float multFuerza = (holdGrade+releaseGrade)*m_Power;
 			
 			forceX += multFuerza+speed/40;
 			forceY += (multFuerza+speed/40)*2/3;
@@ -298,7 +298,7 @@ public class StartThrow3D : MonoBehaviour {
 			} else if(angle<33){
 				forceY=forceX*Mathf.Tan (Mathf.Deg2Rad*(angle));
 			}
-			((MonoBehaviour)gameObject.GetComponentInChildren<CardboardHead>()).enabled = false;
+			gameObject.GetComponentInChildren<CardboardHead>().enabled = false;
 			// The animation is chosen here, before the shout window. A sum of 6 means two Perfects
 			// and reports the achievement.
 			if ((holdGrade + releaseGrade) >= 4) {
