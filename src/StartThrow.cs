@@ -217,20 +217,20 @@ public class StartThrow : MonoBehaviour {
 	/// in between.
 	/// </summary>
 	private IEnumerator ShowHow(float delay, Color c,string m){
-		Text note = GameObject.Find("HowText").GetComponent<UnityEngine.UI.Text>();
+		Text note = GameObject.Find("HowText").GetComponent<Text>();
 		note.color=c;
 		note.text=m;
 		note.enabled=true;
 		yield return new WaitForSeconds(delay);
-		note.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		note.enabled=false;
 	}
 
 	private IEnumerator ShowIns(float delay, string m){
-		Text ins = GameObject.Find("InsText").GetComponent<UnityEngine.UI.Text>();
+		Text ins = GameObject.Find("InsText").GetComponent<Text>();
 		ins.text=m;
 		ins.enabled=true;
 		yield return new WaitForSeconds(delay);
-		ins.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		ins.enabled=false;
 	}
 
 	private IEnumerator Sound(AudioClip ac){
@@ -242,7 +242,7 @@ public class StartThrow : MonoBehaviour {
 	/// MaxShout is zeroed before shouting opens, so only this half-second window boosts the throw.
 	/// </summary>
 	private IEnumerator StartMic(float forceX,float forceY){
-		Text ins = GameObject.Find("InsText").GetComponent<UnityEngine.UI.Text>();
+		Text ins = GameObject.Find("InsText").GetComponent<Text>();
 		ins.text="Shout!";
 		ins.enabled=true;
 
@@ -264,7 +264,7 @@ public class StartThrow : MonoBehaviour {
 		}
 		yield return new WaitForSeconds(0.5f);
 
-		ins.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		ins.enabled=false;
 
 		GameObject.Find("MicControl").GetComponent<MicrophoneInput>().shouting=false;
 
@@ -273,8 +273,8 @@ public class StartThrow : MonoBehaviour {
 		GameObject newJavelin = (GameObject)Instantiate(javelin,transform.position+Vector3.up*5,javelin.transform.rotation);
 		// The shout bonus is scaled by forceY/forceX, so the angle is kept. MaxShout 300 adds 10
 		// to x and 10 × ratio to y.
-		newJavelin.gameObject.GetComponent<Javelin>().SetForces(forceX+PlayerPrefs.GetFloat("MaxShout")/30,forceY+PlayerPrefs.GetFloat("MaxShout")/30*forceY/forceX);
-		newJavelin.gameObject.GetComponent<Javelin>().launch=true;
+		newJavelin.GetComponent<Javelin>().SetForces(forceX+PlayerPrefs.GetFloat("MaxShout")/30,forceY+PlayerPrefs.GetFloat("MaxShout")/30*forceY/forceX);
+		newJavelin.GetComponent<Javelin>().launch=true;
 	}
 
 	/// <summary>

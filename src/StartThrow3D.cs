@@ -105,20 +105,20 @@ public class StartThrow3D : MonoBehaviour {
 	}
 	
 	private IEnumerator ShowHow(float delay, Color c,string m){
-		Text note = GameObject.Find("HowText").GetComponent<UnityEngine.UI.Text>();
+		Text note = GameObject.Find("HowText").GetComponent<Text>();
 		note.color=c;
 		note.text=m;
 		note.enabled=true;
 		yield return new WaitForSeconds(delay);
-		note.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		note.enabled=false;
 	}
 	
 	private IEnumerator ShowIns(float delay, string m){
-		Text ins = GameObject.Find("InsText").GetComponent<UnityEngine.UI.Text>();
+		Text ins = GameObject.Find("InsText").GetComponent<Text>();
 		ins.text=m;
 		ins.enabled=true;
 		yield return new WaitForSeconds(delay);
-		ins.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		ins.enabled=false;
 	}
 	
 	private IEnumerator Sound(AudioClip ac){
@@ -127,7 +127,7 @@ public class StartThrow3D : MonoBehaviour {
 	}
 	
 	private IEnumerator StartMic(float forceX,float forceY){
-		Text ins = GameObject.Find("InsText").GetComponent<UnityEngine.UI.Text>();
+		Text ins = GameObject.Find("InsText").GetComponent<Text>();
 		ins.text="Shout!";
 		ins.enabled=true;
 		
@@ -137,7 +137,7 @@ public class StartThrow3D : MonoBehaviour {
 		// The shout window here is 1 second, compared with 0.5 in StartThrow.
 		yield return new WaitForSeconds(1.0f);
 		
-		ins.GetComponent<UnityEngine.UI.Text>().enabled=false;
+		ins.enabled=false;
 		
 		GameObject.Find("MicControl").GetComponent<MicrophoneInput>().shouting=false;
 		
@@ -146,8 +146,8 @@ public class StartThrow3D : MonoBehaviour {
 		GameObject newJavelin = (GameObject)Instantiate(javelin,transform.position+Vector3.up*5,javelin.transform.rotation);
 		// The shout bonus keeps the forceY/forceX ratio, so it adds distance without changing the
 		// angle.
-		newJavelin.gameObject.GetComponent<Javelin>().SetForces(forceX+PlayerPrefs.GetFloat("MaxShout")/30,forceY+PlayerPrefs.GetFloat("MaxShout")/30*forceY/forceX);
-		newJavelin.gameObject.GetComponent<Javelin>().launch=true;
+		newJavelin.GetComponent<Javelin>().SetForces(forceX+PlayerPrefs.GetFloat("MaxShout")/30,forceY+PlayerPrefs.GetFloat("MaxShout")/30*forceY/forceX);
+		newJavelin.GetComponent<Javelin>().launch=true;
 	}
 
 	/// <summary>
