@@ -42,7 +42,7 @@ public class Javelin : MonoBehaviour {
 	{
 		if (collision.gameObject.name =="Mesh1" && !hit)
 		{
-			transform.Translate(1.0f*new Vector3(0.0f,1.0f,0.0f));//levantar visualmente el mesh y el cubo
+			transform.Translate(Vector3.up);//levantar visualmente el mesh y el cubo
 
 			// Going kinematic fixes the javelin in place, and hit stops a second landing from
 			// being recorded.

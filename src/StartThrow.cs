@@ -97,7 +97,7 @@ public class StartThrow : MonoBehaviour {
 						Color c;
 						string m;
 						if(d<0.5f){
-							c = new Color(0f,1f,0f);
+							c = Color.green;
 							m = "Perfect";
 							holdGrade=3;
 						}
@@ -112,7 +112,7 @@ public class StartThrow : MonoBehaviour {
 							holdGrade=1;
 						}
 						else{
-							c = new Color(1f,0f,0f);
+							c = Color.red;
 							m = "Bad";
 							holdGrade=0;
 						}
@@ -130,7 +130,7 @@ public class StartThrow : MonoBehaviour {
 						Color c2;
 						string m2;
 						if(d2<0.5f){
-							c2 = new Color(0f,1f,0f);
+							c2 = Color.green;
 							m2 = "Perfect";
 							releaseGrade=3;
 						}
@@ -145,7 +145,7 @@ public class StartThrow : MonoBehaviour {
 							releaseGrade=1;
 						}
 						else{
-							c2 = new Color(1f,0f,0f);
+							c2 = Color.red;
 							m2 = "Bad";
 							releaseGrade=0;
 						}

@@ -222,7 +222,7 @@ public class StartThrow3D : MonoBehaviour {
 			Color c;
 			string m;
 			if(d<0.5f){
-				c = new Color(0f,1f,0f);
+				c = Color.green;
 				m = "Perfect";
 				holdGrade=3;
 			}
@@ -237,7 +237,7 @@ public class StartThrow3D : MonoBehaviour {
 				holdGrade=1;
 			}
 			else{
-				c = new Color(1f,0f,0f);
+				c = Color.red;
 				m = "Bad";
 				holdGrade=0;
 			}
@@ -258,7 +258,7 @@ public class StartThrow3D : MonoBehaviour {
 			Color c;
 			string m;
 			if(d<0.5f){
-				c = new Color(0f,1f,0f);
+				c = Color.green;
 				m = "Perfect";
 				releaseGrade=3;
 			}
@@ -273,7 +273,7 @@ public class StartThrow3D : MonoBehaviour {
 				releaseGrade=1;
 			}
 			else{
-				c = new Color(1f,0f,0f);
+				c = Color.red;
 				m = "Bad";
 				releaseGrade=0;
 			}

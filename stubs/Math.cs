@@ -115,6 +115,8 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1; }
 		public static Color white { get { return new Color(1, 1, 1); } }
+		public static Color green { get { return new Color(0, 1, 0); } }
+		public static Color red { get { return new Color(1, 0, 0); } }
 	}
 
 	public static class Random
