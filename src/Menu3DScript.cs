@@ -165,34 +165,28 @@ public class Menu3DScript : MonoBehaviour {
                     GameObject subChildGameObject = subChild.gameObject;
                     if (subChildGameObject.name == "LText 1")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
                         // Plain GetInt defaults to 0, so a fresh save shows 0 for every stat.
-                        text.text = PlayerPrefs.GetInt("Level") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Level") + "";
                     }
                     else if (subChildGameObject.name == "SText 1")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
-                        text.text = PlayerPrefs.GetInt("Speed") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Speed") + "";
                     }
                     else if (subChildGameObject.name == "aText 1")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
-                        text.text = PlayerPrefs.GetInt("Acceleration") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Acceleration") + "";
                     }
                     else if (subChildGameObject.name == "StText 1")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
-                        text.text = PlayerPrefs.GetInt("Strenght") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Strenght") + "";
                     }
                     else if (subChildGameObject.name == "PText 1")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
-                        text.text = PlayerPrefs.GetInt("Power") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Power") + "";
                     }
                     else if (subChildGameObject.name == "PoText")
                     {
-                        Text text = subChildGameObject.GetComponent<Text>();
-                        text.text = PlayerPrefs.GetInt("Points") + "";
+                        subChildGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Points") + "";
                     }
                     else if (subChildGameObject.name == "ExpSlider")
                     {

@@ -35,33 +35,27 @@ public class ModalDialogManag : MonoBehaviour {
             GameObject childGameObject = child.gameObject;
             if (childGameObject.name == "LText 1")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Level") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Level") + "";
             }
             else if (childGameObject.name == "SText 1")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Speed") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Speed") + "";
             }
             else if (childGameObject.name == "aText 1")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Acceleration") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Acceleration") + "";
             }
             else if (childGameObject.name == "StText 1")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Strenght") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Strenght") + "";
             }
             else if (childGameObject.name == "PText 1")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Power") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Power") + "";
             }
             else if (childGameObject.name == "PoText")
             {
-                Text text = childGameObject.GetComponent<Text>();
-                text.text = PlayerPrefs.GetInt("Points") + "";
+                childGameObject.GetComponent<Text>().text = PlayerPrefs.GetInt("Points") + "";
             }
             else if (childGameObject.name == "ExpSlider")
             {
