@@ -28,7 +28,7 @@ public class Javelin : MonoBehaviour {
 			launch=false;
 		}
 		//rotate directed by velocity
-		transform.up = Vector3.Slerp (transform.up, GetComponent<Rigidbody>().velocity.normalized,Time.deltaTime*15f);
+		transform.up = Vector3.Slerp (transform.up, rb.velocity.normalized,Time.deltaTime*15f);
 
 		if (!hit)
 		{

@@ -128,7 +128,7 @@ public class ResultsShow : MonoBehaviour {
 					}
 				}
 			}
-			text.GetComponentInChildren<Text> ().text = "Results:\n 1." + primS + " " + prim + "\n 2." + segS + " " + seg + "\n 3." + tercS + " " + terc + "\n 4." + cuartS + "\t" + cuart + string.Empty;
+			text.GetComponentInChildren<Text> ().text = "Results:\n 1." + primS + " " + prim + "\n 2." + segS + " " + seg + "\n 3." + tercS + " " + terc + "\n 4." + cuartS + "\t" + cuart;
 
 			//if all runners have finished finish the game showing the results
 			if (numCol == 4) {
