@@ -73,7 +73,7 @@ public class JavelinResults : MonoBehaviour {
 		string mark3;
 
 		string yourMark;
-		string yourSumMark;
+		string yourSecondMark;
 		string yourLastMark;
 		// IsRace 1 shows the player with three rivals. Any other value shows the player's throws
 		// alone.
@@ -92,7 +92,7 @@ public class JavelinResults : MonoBehaviour {
 			}
 
 			yourMark = "";
-			yourSumMark = "";
+			yourSecondMark = "";
 			yourLastMark = "";
 
 			switch (PlayerPrefs.GetInt ("NumLanzJab")) {
@@ -180,12 +180,12 @@ public class JavelinResults : MonoBehaviour {
 				}
 					
 				if (PlayerPrefs.GetString ("LanzJab2") == "00.00") {
-					yourSumMark = "XX.XX";
+					yourSecondMark = "XX.XX";
 				} else {
-					yourSumMark = PlayerPrefs.GetString ("LanzJab2");
+					yourSecondMark = PlayerPrefs.GetString ("LanzJab2");
 				}
 
-				text.GetComponentInChildren<Text> ().text = "You\n" + yourMark + " " + yourSumMark + " --.--\n";
+				text.GetComponentInChildren<Text> ().text = "You\n" + yourMark + " " + yourSecondMark + " --.--\n";
 				text.GetComponentInChildren<Text> ().text +=
 					PlayerPrefs.GetString ("LanzJabEn1") + "\n" + 
 					PlayerPrefs.GetString ("LanzJabEn1_1") + " " + PlayerPrefs.GetString ("LanzJabEn1_2") + " --.--\n"; 
@@ -230,9 +230,9 @@ public class JavelinResults : MonoBehaviour {
 				}
 
 				if (PlayerPrefs.GetString ("LanzJab2") == "00.00") {
-					yourSumMark = "XX.XX";
+					yourSecondMark = "XX.XX";
 				} else {
-					yourSumMark = PlayerPrefs.GetString ("LanzJab2");
+					yourSecondMark = PlayerPrefs.GetString ("LanzJab2");
 				}
 
 				if (PlayerPrefs.GetString ("LanzJab3") == "00.00") {
@@ -243,7 +243,7 @@ public class JavelinResults : MonoBehaviour {
 
 				text.GetComponentInChildren<Text> ().text = 
 					   "You\n" +
-					   yourMark + " " + yourSumMark + " " + yourLastMark + "\n";
+					   yourMark + " " + yourSecondMark + " " + yourLastMark + "\n";
 				text.GetComponentInChildren<Text> ().text +=
 					PlayerPrefs.GetString ("LanzJabEn1") + "\n" +
 					PlayerPrefs.GetString ("LanzJabEn1_1") + " " + PlayerPrefs.GetString ("LanzJabEn1_2") + " " + PlayerPrefs.GetString ("LanzJabEn1_3") + "\n";
@@ -375,16 +375,16 @@ public class JavelinResults : MonoBehaviour {
 	}
 
 	string RandomMark(){
-		float aux = 0;
+		float mark = 0;
 		int j = PlayerPrefs.GetInt ("JavEnemyLevel", 0);
 		if (j == 0) {
-			aux = 34 + Random.Range (-10f, 0f);
+			mark = 34 + Random.Range (-10f, 0f);
 		} else {
 			// A stored rival level j gives marks between j-9 and j+1. Level 0 instead gives marks
 			// between 24 and 34. For example, level 15 gives marks from 6.00 to 16.00.
-			aux = (j+1) + Random.Range (-10f, 0f);
+			mark = (j+1) + Random.Range (-10f, 0f);
 		}
-		return aux.ToString ("F2");
+		return mark.ToString ("F2");
 	}
 
 	/// <summary>
@@ -393,28 +393,28 @@ public class JavelinResults : MonoBehaviour {
 	/// 93.54 to 98.54. Any other level also uses the level 5 window.
 	/// </summary>
 	string setMark(int level){
-		float aux = 0;
+		float mark = 0;
 		switch (level) {
 		case 1: 
-			aux = 32 + Random.Range (-5f, 0f);
+			mark = 32 + Random.Range (-5f, 0f);
 			break;
 		case 2: 
-			aux = 45.54f + Random.Range (-10f, 0f);
+			mark = 45.54f + Random.Range (-10f, 0f);
 			break;
 		case 3: 
-			aux = 65.54f + Random.Range (-10f, 0f);
+			mark = 65.54f + Random.Range (-10f, 0f);
 			break;
 		case 4: 
-			aux = 88 + Random.Range (-8f, 0f);
+			mark = 88 + Random.Range (-8f, 0f);
 			break;
 		case 5: 
-			aux = 98.54f + Random.Range (-5f, 0f);
+			mark = 98.54f + Random.Range (-5f, 0f);
 			break;
 		default:
-			aux = 98.54f + Random.Range (-5f, 0f);
+			mark = 98.54f + Random.Range (-5f, 0f);
 			break;
 		}
-		return aux.ToString("F2");
+		return mark.ToString("F2");
 	}
 
 	void FinishCompetition(bool competition){
@@ -526,13 +526,13 @@ public class JavelinResults : MonoBehaviour {
 		int expAct = PlayerPrefs.GetInt ("Experience");
 		// Experience grows by a tenth of the best mark times the placing multiplier. For example,
 		// level 1 with 40 experience, a best of 70 and a multiplier of 2 gives 40 + 14 = 54.
-		float realScoreAct = expAct + (scoreAct / 10) * mult;
+		float newExp = expAct + (scoreAct / 10) * mult;
 
 		// At most one level is gained per call, and the leftover is cut to an int. Continuing the
 		// example, 54 > 50 gives level 2 with 4 experience. At level 0 the threshold is 0, so any
 		// positive gain levels up.
-		if (realScoreAct > 50 * lvAct) {
-			realScoreAct -= (50 * lvAct);
+		if (newExp > 50 * lvAct) {
+			newExp -= (50 * lvAct);
 			PlayerPrefs.SetInt ("Level", (lvAct + 1));
 			// Skill points are 5 plus 2 for every full five levels already held. For example,
 			// leveling from level 10 gives 5 + 4 = 9.
@@ -541,7 +541,7 @@ public class JavelinResults : MonoBehaviour {
 			// line is added to whatever PosText already shows.
 			GameObject.Find ("PosText").GetComponent<Text> ().text += "\n Level Up! Go to improve your athlete.";
 		}
-		PlayerPrefs.SetInt ("Experience", (int)realScoreAct);
+		PlayerPrefs.SetInt ("Experience", (int)newExp);
 	}
 
 	/// <summary>

@@ -39,15 +39,15 @@ public class ResultsShow : MonoBehaviour {
 		//Races (4 runners)
 		if (PlayerPrefs.GetInt ("IsRace") == 1) {
 			text.SetActive (true);
-			float aux;
+			float raceTime;
 			if (is3D) {
-				aux = UITime.score;
+				raceTime = UITime.score;
 			} else {
-				aux = Score.score;
+				raceTime = Score.score;
 			}
 			// Shows whole seconds modulo 60 and hundredths, so 12.345 becomes "12:34", and 61.5
 			// shows as "01:50" because whole minutes are dropped.
-			string time = string.Format ("{0:00}:{1:00}", Mathf.Floor (aux) % 60, Mathf.Floor (aux * 100) % 100);
+			string time = string.Format ("{0:00}:{1:00}", Mathf.Floor (raceTime) % 60, Mathf.Floor (raceTime * 100) % 100);
 			//get 4 first positions
 			//if its the player then 1
 			if (collisions.name == "Head") {
