@@ -153,7 +153,7 @@ public class StartThrow3D : MonoBehaviour {
 	/// <summary>
 	/// Head tracking comes back 3 seconds after the given animation length.
 	/// </summary>
-	IEnumerator WaitThenDoThings(float time){
+	IEnumerator RestoreHeadTracking(float time){
 		yield return new WaitForSeconds(time+3.0f);
 
 		gameObject.GetComponentInChildren<CardboardHead>().enabled = true;
@@ -210,7 +210,7 @@ public class StartThrow3D : MonoBehaviour {
 			gameObject.GetComponentInChildren<CardboardHead>().enabled = false;
 
 			gameObject.GetComponentInChildren<Animation>().Play ("Jabalina1");
-			StartCoroutine(WaitThenDoThings(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina1").length));
+			StartCoroutine(RestoreHeadTracking(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina1").length));
 
 			state=2;
 			
@@ -303,7 +303,7 @@ public class StartThrow3D : MonoBehaviour {
 			// and reports the achievement.
 			if ((holdGrade + releaseGrade) >= 4) {
 				gameObject.GetComponentInChildren<Animation>().Play ("Jabalina3");
-				StartCoroutine(WaitThenDoThings(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina3").length));
+				StartCoroutine(RestoreHeadTracking(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina3").length));
 				
 				if ((holdGrade + releaseGrade) == 6) {
 					Social.ReportProgress("YOUR_ACHIEVEMENT_ID_PERFECT_THROW", 100.0, (bool success) => {
@@ -312,7 +312,7 @@ public class StartThrow3D : MonoBehaviour {
 			}
 			else {
 				gameObject.GetComponentInChildren<Animation>().Play ("Jabalina2");
-				StartCoroutine(WaitThenDoThings(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina2").length));
+				StartCoroutine(RestoreHeadTracking(gameObject.GetComponentInChildren<Animation>().GetClip("Jabalina2").length));
 			}
 			StartCoroutine(StartMic(forceX,forceY));
 		}
